@@ -1,0 +1,16 @@
+namespace CalvaFen.Enums
+{
+    /// <summary>
+    /// Declared as int with explicit values, so the numbers stay fixed if members are reordered;
+    /// Unknown is the default.
+    /// </summary>
+    public enum ReferenceType : int
+    {
+        Unknown = 0,
+        Invoice = 1,
+        Order = 2,
+        OrderWithInvoice = 3,
+        Customer = 4,
+        Credit = 5
+    }
+}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection.Emit;
 using CalvaFen.DataTypes;
-using CalvaFen.Transactions.Transformation.Transformers;
 
 using System.IO;
 using System.Drawing.Printing;
@@ -11,24 +10,8 @@ using System.Globalization;
 using System.ComponentModel;
 using BELNOLIO.License;
 using BELNOLIO.Logging;
-using BelnolioAdkLib;
-using BelnolioAdkLib.Metadata;
 using BELNOLIOCommonClasses.Helpers;
-using Transactions.Transformation;
-using CalvaFen.Transactions.Formats.BGMax;
-using BelnolioAdkLib.ADK.ADKUtil;
-using CalvaFen.Transactions.Formats.NetAccept;
-using CalvaFen.Transactions.Formats.Klarna;
 using System.Diagnostics.CodeAnalysis;
-using CalvaFen.Transactions.Formats.Payex;
-using CalvaFen.Transactions.Formats.Paypal;
-using CalvaFen.Transactions.Formats.SEB;
-using CalvaFen.Transactions.Formats.Swedbank;
-using CalvaFen.Transactions.Formats.CDON;
-using CalvaFen.Transactions.Formats.DIBS;
-using CalvaFen.Transactions.Formats.Svea;
-using CalvaFen.Transactions.Formats.Walley;
-using CalvaFen.Transactions.Formats.Adyen;
 
 namespace CalvaFen
 {

@@ -14,8 +14,6 @@ using CalvaFen.Helpers;
 
 namespace CalvaFen
 {
-    using BELNOLIOCommonViews.Views.FirstRun;
-
     public class Program
     {
         private static Dictionary<string, Assembly> items = new Dictionary<string, Assembly>();

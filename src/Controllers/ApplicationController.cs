@@ -2,7 +2,6 @@ using BELNOLIO.Logging;
 using CalvaFen.DataTypes;
 using CalvaFen.Enums;
 using CalvaFen.Helpers;
-using CalvaFen.Interfaces;
 using CalvaFen.Models;
 using CalvaFen.Properties;
 using CalvaFen.UserControls;

@@ -1,10 +1,8 @@
-using BELNOLIOCommonViews.Implementations.AdkController;
-using BelnolioAdkLib.Utility;
+using BELNOLIO.Logging;
 using CalvaFen.Action;
 using CalvaFen.Controllers;
 using CalvaFen.DataTypes;
 using CalvaFen.Enums;
-using CalvaFen.Events;
 using CalvaFen.Helpers;
 using CalvaFen.Models;
 using System;

@@ -11,6 +11,13 @@ namespace CalvaFen.Enums
         Order = 2,
         OrderWithInvoice = 3,
         Customer = 4,
-        Credit = 5
+        Credit = 5,
+        OCR = 6,
+        Debet = 7,
+        Reference = 8,
+        Nets = 9,
+        Chargeback = 10,
+        Refund = 11,
+        CreditAndJournalAccount = 12
     }
 }

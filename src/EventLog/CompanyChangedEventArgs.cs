@@ -1,4 +1,3 @@
-using BELNOLIO.Models;
 using System;
 
 namespace CalvaFen.EventLog

@@ -1,8 +1,4 @@
-using BELNOLIO.Interfaces;
-using BELNOLIO.Logging;
-using BELNOLIOCommonClasses.Data.UoW;
 using BELNOLIOCommonClasses.Models;
-using CalvaFen.Data;
 
 namespace CalvaFen.Helpers
 {

@@ -1,4 +1,3 @@
-using CalvaFen.Data;
 using System;
 
 namespace CalvaFen.Helpers

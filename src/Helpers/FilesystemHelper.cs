@@ -1,6 +1,4 @@
-using BELNOLIO.Interfaces;
 using BELNOLIO.Logging;
-using BELNOLIO.Utilities;
 using System;
 using System.IO;
 using System.Reflection;

@@ -145,7 +145,7 @@ namespace CalvaFen.Models
                             : ReferenceType.Nets;
                         var toAdd = new Payment()
                         {
-                            FileExtensionType = BELNOLIO.Defs.FileExtensionType.csv,
+                            FileExtensionType = Defs.FileExtensionType.csv,
                             PaymentDate = bookingDate,
                             OrderNo = orderNo,
                             OriginalReference = orderRef,

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BELNOLIO.Helpers;
 using BELNOLIO.Logging;
 using OfficeOpenXml;
 using CalvaFen.Helpers;

@@ -1,4 +1,3 @@
-using CalvaFen.UserSettings;
 using System.Collections.Generic;
 using WinSCP;
 

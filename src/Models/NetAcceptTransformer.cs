@@ -1,6 +1,5 @@
 using CsvHelper;
 using BELNOLIO;
-using BELNOLIO.Helpers;
 using BELNOLIO.Logging;
 using CalvaFen.Helpers;
 using System;

@@ -10,7 +10,7 @@ using System.IO;
 using BELNOLIO.Logging;
 using CalvaFen.Helpers;
 using WinSCP;
-using Defs = CalvaFen.Enums.Defs;
+using Defs = CalvaFen.Defs;
 
 namespace CalvaFen.Models
 {

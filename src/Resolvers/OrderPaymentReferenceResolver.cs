@@ -4,7 +4,6 @@ using System.Linq;
 
 using BELNOLIO.Adk.Models;
 using BELNOLIO.Logging;
-using BELNOLIOCommonViews.Enums;
 using CalvaFen.Resolver;
 
 namespace CalvaFen.Resolvers

@@ -1,0 +1,7 @@
+namespace CalvaFen.DataTypes
+{
+    public class Profile
+    {
+        public string Name { get; set; }
+    }
+}

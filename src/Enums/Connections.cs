@@ -1,0 +1,10 @@
+namespace CalvaFen
+{
+    public enum Connections
+    {
+    }
+
+    public enum ApplicationFiles
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// SKELETON (to be filled for issue 4)
+namespace CalvaFen.Models
+{
+    public class SEBTransformer : Transformer
+    {
+    }
+}

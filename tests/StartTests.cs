@@ -1,0 +1,68 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CalvaFen.Controllers;
+using CalvaFen.DataTypes;
+using Xunit;
+
+namespace CalvaFen.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void MainWindowShowsImportScreenWithDefaultsAndLogs()
+        {
+            TestSupport.ResetData();
+            BELNOLIO.Logging.LogController.Init();
+            Globals.Instance.Load();
+
+            using (var main = new MainForm())
+            {
+                main.Show();
+                Assert.Contains(main.Controls.OfType<Dialogs.AppForm>(), f => f.Visible);
+            }
+            Assert.Equal("SEK", Globals.Instance.Settings.CurrencyCode);
+            Assert.Equal(13, Globals.Instance.Settings.PaymentTypes.Count);
+            Assert.NotNull(Globals.Instance.Settings.Get(Defs.Transformers.Adyen));
+            Assert.Contains("Inläsningsfel", File.ReadAllText(Path.Combine(TestSupport.DataDir, "Logs", "log.txt")));
+        }
+
+        [Fact]
+        public void SettingsDialogOkSavesAndTheValuesComeBack()
+        {
+            TestSupport.ResetData();
+            using (var dialog = MainForm.CreateSettingsDialog())
+            {
+                dialog.Show();
+                Globals.Instance.Settings.SearchRefOnOrder = true;
+                Globals.Instance.Settings.CustomerPaymentPaymentCode = "BG";
+                var klarna = Globals.Instance.Settings.Get(Defs.Transformers.Klarna);
+                klarna.DivideAmountWith = 100;
+                klarna.PaymentCodeCurrencyCode.Add(new PaymentCodeCurrencyCodeSettings { CurrencyCode = "EURDE", PaymentCode = "KE" });
+                dialog.AcceptButton.PerformClick();
+            }
+
+            Globals.Instance.Load();
+
+            var settings = Globals.Instance.Settings;
+            Assert.True(settings.SearchRefOnOrder);
+            Assert.Equal("BG", settings.CustomerPaymentPaymentCode);
+            Assert.Equal(100m, settings.Get(Defs.Transformers.Klarna).DivideAmountWith);
+            Assert.Equal("KE", settings.Get(Defs.Transformers.Klarna).PaymentCodeCurrencyCode.Single().PaymentCode);
+            Assert.Single(settings.PaymentTypes, p => p.PaymentType == PaymentTypes.KlarnaTransaction);
+        }
+
+        [Fact]
+        public void SetupCreatesDataFolderAndUninstallRemovesIt()
+        {
+            TestSupport.ResetData();
+            Directory.Delete(TestSupport.DataDir, true);
+
+            SetupController.Setup();
+            Assert.True(Directory.Exists(Path.Combine(TestSupport.DataDir, "Logs")));
+
+            SetupController.Uninstall();
+            Assert.False(Directory.Exists(TestSupport.DataDir));
+        }
+    }
+}

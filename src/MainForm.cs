@@ -74,7 +74,7 @@ namespace CalvaFen
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 35 };
             var cancel = new Button { Text = "Avbryt", DialogResult = DialogResult.Cancel };
             var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            ok.Click += (s, e) => { dialog.Validate(); Globals.Instance.Save(); };
+            ok.Click += (s, e) => { dialog.ValidateChildren(); Globals.Instance.Save(); };
             cancel.Click += (s, e) => Globals.Instance.Load();
             buttons.Controls.Add(cancel);
             buttons.Controls.Add(ok);

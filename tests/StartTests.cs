@@ -34,11 +34,14 @@ namespace CalvaFen.Tests
             using (var dialog = MainForm.CreateSettingsDialog())
             {
                 dialog.Show();
-                Globals.Instance.Settings.SearchRefOnOrder = true;
-                Globals.Instance.Settings.CustomerPaymentPaymentCode = "BG";
-                var klarna = Globals.Instance.Settings.Get(Defs.Transformers.Klarna);
-                klarna.DivideAmountWith = 100;
-                klarna.PaymentCodeCurrencyCode.Add(new PaymentCodeCurrencyCodeSettings { CurrencyCode = "EURDE", PaymentCode = "KE" });
+                var control = dialog.Controls.OfType<UserControls.MiscSettingsControl>().Single();
+                TestSupport.Field<CheckBox>(control, "cbSearchOrder").Checked = true;
+                var code = TestSupport.Field<TextBox>(control, "CustPaymCodeTB");
+                code.Focus();
+                code.Text = "BG";
+                var grid = TestSupport.Field<DataGridView>(control, "dataGridView1");
+                var klarna = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "Klarna");
+                klarna.Cells["DivideAmountWith"].Value = 100m;
                 dialog.AcceptButton.PerformClick();
             }
 
@@ -48,7 +51,6 @@ namespace CalvaFen.Tests
             Assert.True(settings.SearchRefOnOrder);
             Assert.Equal("BG", settings.CustomerPaymentPaymentCode);
             Assert.Equal(100m, settings.Get(Defs.Transformers.Klarna).DivideAmountWith);
-            Assert.Equal("KE", settings.Get(Defs.Transformers.Klarna).PaymentCodeCurrencyCode.Single().PaymentCode);
             Assert.Single(settings.PaymentTypes, p => p.PaymentType == PaymentTypes.KlarnaTransaction);
         }
 

@@ -19,6 +19,15 @@ namespace CalvaFen.Tests
     /// </summary>
     public static class TestSupport
     {
+        /// <summary>
+        /// Mono reads application settings from the entry program's config (the test runner's), not
+        /// the test assembly's, so the data folder is set here: beside the test assembly.
+        /// </summary>
+        static TestSupport()
+        {
+            Properties.Settings.Default["DataPath"] = Path.Combine(Path.GetDirectoryName(typeof(TestSupport).Assembly.Location), "TestData");
+        }
+
         public static string DataDir => Globals.Instance.GetCommonDataDir();
 
         /// <summary>Empties the data folder and loads the default settings.</summary>

@@ -516,10 +516,10 @@ namespace BELNOLIO.WebUpdating
 
                     List<string> args = new List<string>();
                     args.Add(CMDPARAM_WEBUPDATE);
-                    args.Add(string.Format("{0} {1}", CMDPARAM_WORKFOLDER, tempfolder));
-                    args.Add(string.Format("{0} {1}", CMDPARAM_APPFOLDER, this.AppFolder));
-                    args.Add(string.Format("{0} {1}", CMDPARAM_APPDATAFOLDER, this.AppDataFolder));
-                    args.Add(string.Format("{0} {1}", CMDPARAM_COMMONDOCSFOLDER, this.CommonDocsFolder));
+                    args.Add(string.Format("{0} \"{1}\"", CMDPARAM_WORKFOLDER, tempfolder));
+                    args.Add(string.Format("{0} \"{1}\"", CMDPARAM_APPFOLDER, this.AppFolder));
+                    args.Add(string.Format("{0} \"{1}\"", CMDPARAM_APPDATAFOLDER, this.AppDataFolder));
+                    args.Add(string.Format("{0} \"{1}\"", CMDPARAM_COMMONDOCSFOLDER, this.CommonDocsFolder));
 
 
 

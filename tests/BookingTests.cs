@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using BELNOLIO.Adk.Models;
 using CalvaFen.Controllers;
+using CalvaFen.DataTypes;
 using CalvaFen.Enums;
 using CalvaFen.Models;
 using Xunit;
@@ -66,6 +68,107 @@ namespace CalvaFen.Tests
                 Assert.False(File.Exists(file));
                 Assert.Single(Directory.GetFiles(Path.Combine(Path.GetDirectoryName(file), "Imported")));
             }
+        }
+
+        [Fact]
+        public void OrderTextContractCustomerOrderAndYourReferenceSearchesFindTheirInvoicesAndAStandaloneOrderGetsOne()
+        {
+            TestSupport.ResetData();
+            var settings = Globals.Instance.Settings;
+            settings.SearchRefOnOrder = settings.SearchRefOnOrderText1 = settings.SearchContractNo = settings.SearchCustomerOrderNo = true;
+            settings.SearchYourRef = settings.CreateInvoicesForStandaloneOrders = true;
+            var contract = CompanyFile.Invoice(1013, 300);
+            contract.Contract_number = "K-9";
+            var customerOrder = CompanyFile.Invoice(1014, 400);
+            customerOrder.Customer_order_number = "CO-4";
+            var yourRef = CompanyFile.Invoice(1015, 500);
+            yourRef.Your_reference = "778899";
+            var company = CompanyFile.Create("Testbolaget AB", new[] { CompanyFile.Invoice(1011, 100), CompanyFile.Invoice(1012, 200), contract, customerOrder, yourRef }, new[]
+            {
+                new Order { Document_number = 5001, OrderDate = DateTime.Today, Invoice_number = 1011 },
+                new Order { Document_number = 5002, OrderDate = DateTime.Today, Text1 = "WEB77", Invoice_number = 1012 },
+                new Order { Document_number = 5003, OrderDate = DateTime.Today.AddDays(-2), Order_delivered = true, Customer_name = "Kund Tre", Total_amount = 600 }
+            });
+            var file = BgMax(TestSupport.NewFolder("in"), P("5001", 100m), P("WEB77", 200m), P("K-9", 300m), P("CO-4", 400m), P("778899", 500m), P("5003", 600m));
+
+            using (var form = TestSupport.NewAppForm())
+            using (var answers = new TestSupport.DialogAnswerer(null))
+                TestSupport.Import(form, InputFileType.BGMAX, file);
+
+            Assert.All(ApplicationController.Result.Items, r => Assert.Equal("Betalning skapad", r.StatusText));
+            Assert.Equal(new long?[] { 1011, 1012, 1013, 1014, 1015, 1016 }, ApplicationController.Result.Items.Select(r => r.InvoiceNr));
+            Assert.Equal(5003, Row("5003").OrderNr);
+            Assert.Equal("Kund Tre", Row("5003").CustomerName);
+            var read = CompanyFile.Read(company);
+            Assert.All(read.Invoices, i => Assert.Equal(0, i.Balance));
+            var made = read.Invoices.Single(i => i.Document_number == 1016);
+            Assert.Equal(5003, made.Order_number);
+            Assert.Equal(DateTime.Today.AddDays(-2), made.Document_date1);
+            Assert.True(made.Document_printed);
+            Assert.Equal(1016, read.Orders.Single(o => o.Document_number == 5003).Invoice_number);
+        }
+
+        [Fact]
+        public void WriteOffCreditsAgeCodesAndASecondRunFollowTheRules()
+        {
+            TestSupport.ResetData();
+            var settings = Globals.Instance.Settings;
+            settings.MaxInvoiceAge = 30;
+            settings.CustomerPaymentPaymentCode = "BG";
+            settings.CustomerPaymentPaymentCodeTax = "MOMS";
+            settings.CustomerPaymentAdjustmentCode = "ORE";
+            var prefs = settings.Get(Defs.Transformers.BGMax);
+            prefs.Threshold = 5;
+            prefs.AdjustmentCode = "AVR";
+            prefs.PaymentCodeCurrencyCode.Add(new PaymentCodeCurrencyCodeSettings { CurrencyCode = "SEK", PaymentCode = "BGSEK" });
+            var credit = CompanyFile.Invoice(1022, -200);
+            credit.Type_of_invoice = "K";
+            var old = CompanyFile.Invoice(1023, 100);
+            old.Document_date1 = DateTime.Today.AddDays(-60);
+            var company = CompanyFile.Create("Testbolaget AB", new[] { CompanyFile.Invoice(1021, 1000), credit, old });
+
+            using (var form = TestSupport.NewAppForm())
+            using (var answers = new TestSupport.DialogAnswerer(null))
+            {
+                TestSupport.Import(form, InputFileType.BGMAX, BgMax(TestSupport.NewFolder("in"), P("1021", 998m), P("1022", 200m), P("1023", 100m)));
+
+                Assert.Equal("Betalning skapad", Row("1021").StatusText);
+                Assert.Equal(2, Row("1021").WriteOffAmount);
+                Assert.Equal("Kreditering inte tillåten", Row("1022").StatusText);
+                Assert.Equal("Hittade inte en obetald faktura", Row("1023").StatusText);
+                var booked = CompanyFile.Read(company).Payments.Single();
+                Assert.Equal(new object[] { 998d, 2d, "BGSEK", "MOMS", "AVR" }, new object[] { booked.Amount, booked.Write_off_amount, booked.Payment_code, booked.Tax_code, booked.Write_off_code });
+                Assert.Equal(-200, CompanyFile.Balance(company, 1022));
+
+                settings.AllowCredits = true;
+                TestSupport.Import(form, InputFileType.BGMAX, BgMax(TestSupport.NewFolder("in2"), P("1021", 998m), P("1022", 200m)));
+
+                Assert.Equal("Redan betald", Row("1021").StatusText);
+                Assert.Equal("Betalning skapad", Row("1022").StatusText);
+                Assert.Equal(0, CompanyFile.Balance(company, 1022));
+                Assert.Equal(0, CompanyFile.Balance(company, 1021));
+                Assert.Empty(answers.Messages);
+            }
+        }
+
+        [Fact]
+        public void ChosenCompanyNameIsInTheTitleAndImportWithoutCompanyEndsInTheErrorMessage()
+        {
+            TestSupport.ResetData();
+            CompanyFile.Create("Testbolaget AB", new[] { CompanyFile.Invoice(1001, 500) });
+            using (var main = new MainForm())
+                Assert.EndsWith(" - Testbolaget AB", main.Text);
+
+            Properties.Settings.Default.LastCompany = "";
+            var file = BgMax(TestSupport.NewFolder("in"), P("1001", 200m));
+            using (var form = TestSupport.NewAppForm())
+            using (var answers = new TestSupport.DialogAnswerer(null))
+            {
+                TestSupport.Import(form, InputFileType.BGMAX, file);
+                Assert.Equal(new[] { "Ett fel inträffade, se loggen för mer info" }, answers.Messages);
+            }
+            Assert.True(File.Exists(file));
+            Assert.Contains("Inget företag är valt", File.ReadAllText(Path.Combine(TestSupport.DataDir, "Logs", "log.txt")));
         }
     }
 }

@@ -3,6 +3,7 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 dotnet build CalvaFen.slnx -nologo -v q || exit 1
+bash tests/start-sftp-server.sh || exit 1
 out=$(mktemp)
 MONO_IOMAP=all xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/bin/Debug/net48/CalvaFen.Tests.dll "$@" 2>&1 | tee "$out"

@@ -192,6 +192,12 @@ namespace CalvaFen.Dialogs
                }
 
             }
+            else
+            {
+               ApplicationController.ClearHistory();
+               this.ClearSummary();
+               this.StartImportingPayments(ft);
+            }
          }
          catch (Exception ex)
          {
@@ -352,6 +358,7 @@ namespace CalvaFen.Dialogs
             // The grid gets a new sortable list over Result.Items. Rebinding bindingSource1
             // refreshes the file total labels bound in InitUI.
             this.bsResult.DataSource = new BELNOLIOExtras.Generics.SortableBindingList<Models.ImportResult>(ApplicationController.Result.Items);
+            this.TotalCheckBoxes = ApplicationController.Result.Items.Count;
             this.bindingSource1.DataSource = ApplicationController.Result;
 
             //Information Message for Overpayments
@@ -759,6 +766,7 @@ namespace CalvaFen.Dialogs
                this.tcontrol.SelectedIndex = this.tcontrol.TabPages.IndexOf(this.tabResults);
 
                this.bsResult.DataSource = new BELNOLIOExtras.Generics.SortableBindingList<Models.ImportResult>(ApplicationController.Result.Items);
+               this.TotalCheckBoxes = ApplicationController.Result.Items.Count;
                this.bindingSource1.DataSource = ApplicationController.Result;
 
                //Information Message for Overpayments

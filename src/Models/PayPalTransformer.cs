@@ -32,7 +32,7 @@ namespace CalvaFen.Models {
     private const string V2_GROSS_EN = "Gross";
     private const string V2_OBJECTTITLE = "Objektstitel";
     private const string V2_TRANSID = "Transaktions-id";
-    private const string V2_TRANSID_EN = "Transaction ID";
+    private const string V2_TRANSID_EN = "TransactionID";
     /// <summary>
     /// Code 8722 is the Unicode minus sign. It is replaced by an ASCII '-' so that the number
     /// parsers accept negative values.

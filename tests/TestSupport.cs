@@ -107,7 +107,7 @@ namespace CalvaFen.Tests
                         if (form.GetType().FullName.Contains("MessageBox"))
                         {
                             Messages.Add(Field<string>(form, "msgbox_text"));
-                            Field<Button[]>(form, "buttons").First(b => b != null).PerformClick();
+                            Call(Field<Button[]>(form, "buttons").First(b => b != null), "OnClick", EventArgs.Empty);
                         }
                         else if (answer == null || !answer(form))
                         {

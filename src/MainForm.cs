@@ -71,17 +71,9 @@ namespace CalvaFen
             var dialog = new Form { Text = "Inställningar", Size = new System.Drawing.Size(680, 800), StartPosition = FormStartPosition.CenterParent };
             var control = new MiscSettingsControl { Dock = DockStyle.Fill };
             control.bindingsource.DataSource = Globals.Instance.Settings;
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 35 };
-            var cancel = new Button { Text = "Avbryt", DialogResult = DialogResult.Cancel };
-            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            ok.Click += (s, e) => { dialog.ValidateChildren(); Globals.Instance.Save(); };
-            cancel.Click += (s, e) => Globals.Instance.Load();
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
             dialog.Controls.Add(control);
-            dialog.Controls.Add(buttons);
-            dialog.AcceptButton = ok;
-            dialog.CancelButton = cancel;
+            DialogButtons.Add(dialog).Click += (s, e) => { dialog.ValidateChildren(); Globals.Instance.Save(); };
+            ((Button)dialog.CancelButton).Click += (s, e) => Globals.Instance.Load();
             return dialog;
         }
 

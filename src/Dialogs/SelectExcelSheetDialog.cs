@@ -16,17 +16,9 @@ namespace CalvaFen.Dialogs
             Text = "Välj blad att läsa in";
             Size = new System.Drawing.Size(400, 300);
             StartPosition = FormStartPosition.CenterParent;
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 35 };
-            var cancel = new Button { Text = "Avbryt", DialogResult = DialogResult.Cancel };
-            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            ok.Click += (s, e) => Sheet = sheets.SelectedItem as string;
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
             Controls.Add(sheets);
             Controls.Add(file);
-            Controls.Add(buttons);
-            AcceptButton = ok;
-            CancelButton = cancel;
+            DialogButtons.Add(this).Click += (s, e) => Sheet = sheets.SelectedItem as string;
         }
 
         public string[] DataSource

@@ -82,14 +82,14 @@ namespace CalvaFen.Tests
             var customerOrder = CompanyFile.Invoice(1014, 400);
             customerOrder.Customer_order_number = "CO-4";
             var yourRef = CompanyFile.Invoice(1015, 500);
-            yourRef.Your_reference = "778899";
+            yourRef.Your_reference = "4455667788990011223344556";
             var company = CompanyFile.Create("Testbolaget AB", new[] { CompanyFile.Invoice(1011, 100), CompanyFile.Invoice(1012, 200), contract, customerOrder, yourRef }, new[]
             {
                 new Order { Document_number = 5001, OrderDate = DateTime.Today, Invoice_number = 1011 },
                 new Order { Document_number = 5002, OrderDate = DateTime.Today, Text1 = "WEB77", Invoice_number = 1012 },
                 new Order { Document_number = 5003, OrderDate = DateTime.Today.AddDays(-2), Order_delivered = true, Customer_name = "Kund Tre", Total_amount = 600 }
             });
-            var file = BgMax(TestSupport.NewFolder("in"), P("5001", 100m), P("WEB77", 200m), P("K-9", 300m), P("CO-4", 400m), P("778899", 500m), P("5003", 600m));
+            var file = BgMax(TestSupport.NewFolder("in"), P("5001", 100m), P("WEB77", 200m), P("K-9", 300m), P("CO-4", 400m), P("4455667788990011223344556", 500m), P("5003", 600m));
 
             using (var form = TestSupport.NewAppForm())
             using (var answers = new TestSupport.DialogAnswerer(null))
@@ -149,6 +149,55 @@ namespace CalvaFen.Tests
                 Assert.Equal(0, CompanyFile.Balance(company, 1021));
                 Assert.Empty(answers.Messages);
             }
+        }
+
+        [Theory]
+        [InlineData(InputFileType.Svea, "svea.csv", "Avstämningsdatum;Externt ordernr.;Utbetalt belopp;Avgift. ex.moms;Avgift moms;Valuta\n2024-03-05;1001;-200.00;0;0;SEK\n")]
+        [InlineData(InputFileType.Amazon, "amazon.xlsx", "xlsx:Sheet1\n" + ProviderImportTests.AmazonTitles + "\n05 Mar 2024;Refund;'1001;X;-50.00;0;0;0;-50")]
+        [InlineData(InputFileType.Adyen, "adyen.csv", "Merchant Reference,Creation Date,Type,Gross Currency,Gross Debit (GC)\n1001,2024-03-05 10:00:00,Chargeback,SEK,250.00\n")]
+        public void MoneyPaidBackIsACreditAndIsRefusedWhenCreditsAreNotAllowed(InputFileType type, string name, string content)
+        {
+            TestSupport.ResetData();
+            var company = CompanyFile.Create("Testbolaget AB", new[] { CompanyFile.Invoice(1001, 1250) });
+            using (var form = TestSupport.NewAppForm())
+                Assert.Empty(ProviderImportTests.Run(form, type, ProviderImportTests.Write(TestSupport.NewFolder("in"), name, content)));
+
+            Assert.Equal("Kreditering inte tillåten", Row("1001").StatusText);
+            Assert.Equal(1250, CompanyFile.Balance(company, 1001));
+        }
+
+        [Fact]
+        public void APaymentWithoutReferenceIsNotFoundAndTheFilesOtherPaymentsAreBooked()
+        {
+            TestSupport.ResetData();
+            Globals.Instance.Settings.SearchRefOnOrder = true;
+            var company = CompanyFile.Create("Testbolaget AB", new[] { CompanyFile.Invoice(1001, 500) });
+            var file = ProviderImportTests.Write(TestSupport.NewFolder("in"), "nets.txt", "TRANSACTION INFORMATION;\nDate;Transaction reference;Amount;Currency\n05.03.2024;WEB-5521;100,00;SEK\n05.03.2024;1001;250,00;SEK\n");
+            using (var form = TestSupport.NewAppForm())
+                Assert.Empty(ProviderImportTests.Run(form, InputFileType.NetAccept, file));
+
+            Assert.Equal("Hittade inte en obetald faktura", Row(null).StatusText);
+            Assert.Equal("Betalning skapad", Row("1001").StatusText);
+            Assert.Equal(250, CompanyFile.Balance(company, 1001));
+        }
+
+        [Fact]
+        public void AmazonsReferenceWashingEndsWithItsImport()
+        {
+            TestSupport.ResetData();
+            Globals.Instance.Settings.SearchYourRef = true;
+            var web = CompanyFile.Invoice(1002, 300);
+            web.Your_reference = "WEB-20931";
+            var company = CompanyFile.Create("Testbolaget AB", new[] { CompanyFile.Invoice(1001, 500), web });
+            var folder = TestSupport.NewFolder("in");
+            using (var form = TestSupport.NewAppForm())
+            {
+                ProviderImportTests.Run(form, InputFileType.Amazon, ProviderImportTests.Write(folder, "amazon.xlsx", "xlsx:Sheet1\n" + ProviderImportTests.AmazonTitles + "\n05 Mar 2024;Order Payment;'1001;X;100;0;0;0;100"));
+                ProviderImportTests.Run(form, InputFileType.Adyen, ProviderImportTests.Write(folder, "adyen.csv", "Merchant Reference,Creation Date,Type,Gross Currency,Gross Credit (GC)\nWEB-20931,2024-03-05 10:00:00,Settled,SEK,300.00\n"));
+            }
+
+            Assert.Equal("Betalning skapad", Row("WEB-20931").StatusText);
+            Assert.Equal(0, CompanyFile.Balance(company, 1002));
         }
 
         [Fact]

@@ -37,7 +37,7 @@ namespace CalvaFen.Tests
             $"<TxDtls><AmtDtls><TxAmt><Amt Ccy=\"SEK\">{amount}</Amt></TxAmt></AmtDtls><RmtInf>{reference}</RmtInf></TxDtls>";
 
         private const string NetsTitles = "Timestamp;Issuer;Operation;Amount;Currency;Batch Number;Transaction ID;Order Number";
-        private const string AmazonTitles = "Date;Transaction type;Order ID;Product Details;Total product charges;Total promotional rebates;Amazon fees;Other;Total";
+        internal const string AmazonTitles = "Date;Transaction type;Order ID;Product Details;Total product charges;Total promotional rebates;Amazon fees;Other;Total";
         private const string Klarna4 = "2024-03-05;K1;1001;250,00\n2024-03-05;K2;1002;-100,00\n2024-03-05;K3;1003;75,50\n";
 
         /// <summary>

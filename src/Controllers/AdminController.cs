@@ -96,6 +96,8 @@ namespace CalvaFen.Controllers
                 .GroupBy(i => i.Item1.YourReference, i => i.Item1)
                 .ToDictionary(g => g.Key, g => g.ToArray());
             WashYourRefHandler?.Invoke(ref yourRefCache);
+            // The washing is hooked for one import only.
+            WashYourRefHandler = null;
 
             var invoiceCaches = new InvoiceCaches
             {
@@ -115,6 +117,7 @@ namespace CalvaFen.Controllers
             var matched = new List<Payment>();
             foreach (var payment in payments)
             {
+                var type = payment.TypeOfReference;
                 // BGMax adds extra references after a space; each one is tried in turn.
                 var possiblerefs = (payment.Reference ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Distinct().ToList();
                 Payment hit = null;
@@ -144,11 +147,17 @@ namespace CalvaFen.Controllers
                         break;
                 }
 
-                if (hit == null && orderResolver.Applicable())
+                // A payment without a reference is not looked for among the orders.
+                if (hit == null && payment.Reference != null && orderResolver.Applicable())
                     hit = orderResolver.Handle(payment, orderCaches, possiblerefs, payment.Reference);
 
                 if (hit != null)
+                {
+                    // Money paid back keeps its type whatever matched it, so it is booked as a credit.
+                    if (IsCredit(type))
+                        hit.TypeOfReference = type;
                     matched.Add(hit);
+                }
                 else
                     LogController.Instance.ItemWarning(string.Format("Hittade ingen faktura eller order för referens \"{0}\"", payment.Reference));
             }
@@ -181,7 +190,7 @@ namespace CalvaFen.Controllers
                             continue;
                         }
 
-                        var credit = payment.TypeOfReference == ReferenceType.Credit || invoice.Type_of_invoice == "K";
+                        var credit = IsCredit(payment.TypeOfReference) || invoice.Type_of_invoice == "K";
                         if (credit && !settings.AllowCredits)
                         {
                             LogController.Instance.ItemWarning(string.Format("Kreditering av faktura {0} är inte tillåten.", invoice.Document_number));
@@ -239,6 +248,12 @@ namespace CalvaFen.Controllers
             }
             return overpayments.ToArray();
         }
+
+        /// <summary>
+        /// Money paid back to the customer: a credit, a chargeback, a refund or a negative payout.
+        /// </summary>
+        private static bool IsCredit(ReferenceType type) => type == ReferenceType.Credit || type == ReferenceType.Chargeback
+            || type == ReferenceType.Refund || type == ReferenceType.CreditAndJournalAccount;
 
         private static string Code(string byCurrency, string byType, string global)
         {

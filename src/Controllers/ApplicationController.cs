@@ -173,6 +173,8 @@ namespace CalvaFen.Controllers
             }
             catch (Exception ex)
             {
+                // A file that could not be read is not imported, so the washing is not left hooked.
+                AdminController.Instance.WashYourRefHandler -= Instance_WashYourRefHandler;
                 LogController.Instance.ItemError(ex.Message, ex);
                 throw;
             }

@@ -356,7 +356,7 @@ namespace CalvaFen.Models
                             info = new Payment();
                             info.Origin = origin;
                             info.PaymentDate = bDate;
-                            info.OriginalReference = line.GetTextPart(13, 36).Trim();
+                            info.OriginalReference = line.GetTextPart(13, 37).Trim();
                             string st = line.GetTextPart(38, 55);
                             // The amount field is in öre, so a field of 00000000000012550 gives
                             // 125.50.

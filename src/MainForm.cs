@@ -64,7 +64,7 @@ namespace CalvaFen
         }
 
         /// <summary>
-        /// The settings dialog; OK saves the settings to CalvaFen.config, Cancel reads them back.
+        /// The settings dialog; OK saves the settings to CalvaFen.config, any other close reads them back.
         /// </summary>
         internal static Form CreateSettingsDialog()
         {
@@ -73,7 +73,7 @@ namespace CalvaFen
             control.bindingsource.DataSource = Globals.Instance.Settings;
             dialog.Controls.Add(control);
             DialogButtons.Add(dialog).Click += (s, e) => { dialog.ValidateChildren(); Globals.Instance.Save(); };
-            ((Button)dialog.CancelButton).Click += (s, e) => Globals.Instance.Load();
+            dialog.FormClosed += (s, e) => { if (dialog.DialogResult != DialogResult.OK) Globals.Instance.Load(); };
             return dialog;
         }
 
@@ -89,7 +89,20 @@ namespace CalvaFen
             {
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                     return;
+                var earlier = Properties.Settings.Default.LastCompany;
                 Properties.Settings.Default.LastCompany = dialog.SelectedPath;
+                try
+                {
+                    using (var adk = new AdkUtils())
+                        AdminController.ConnectToAdk(adk);
+                }
+                catch (Exception ex)
+                {
+                    Properties.Settings.Default.LastCompany = earlier;
+                    LogController.Instance.ItemError(ex.Message, ex);
+                    MessageBox.Show(ex.Message, "Fel", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 Properties.Settings.Default.Save();
             }
             ShowCompanyName();

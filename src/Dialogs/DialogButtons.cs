@@ -10,8 +10,9 @@ namespace CalvaFen.Dialogs
         /// <summary>Adds the buttons and returns OK; Avbryt is the form's CancelButton.</summary>
         public static Button Add(Form form)
         {
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 35 };
-            var cancel = new Button { Text = "Avbryt", DialogResult = DialogResult.Cancel };
+            // Avbryt and its panel cause no validation, so Avbryt closes whatever the fields hold.
+            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 35, CausesValidation = false };
+            var cancel = new Button { Text = "Avbryt", DialogResult = DialogResult.Cancel, CausesValidation = false };
             var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
             buttons.Controls.Add(cancel);
             buttons.Controls.Add(ok);

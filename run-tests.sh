@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
-# Builds everything and runs the tests with Mono under Xvfb.
+# Builds everything and runs the tests with Mono under Xvfb, in the Swedish culture of the program's users.
 set -uo pipefail
 cd "$(dirname "$0")"
 dotnet build CalvaFen.slnx -nologo -v q || exit 1
 bash tests/start-sftp-server.sh || exit 1
 out=$(mktemp)
-MONO_IOMAP=all xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+LANG=sv_SE.UTF-8 MONO_IOMAP=all xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/bin/Debug/net48/CalvaFen.Tests.dll "$@" 2>&1 | tee "$out"
 rc=${PIPESTATUS[0]}
 # The plain closing line: N passed, N failed.

@@ -25,22 +25,22 @@ namespace CalvaFen.Tests
                 // Row amounts 1000 (diff 200), 300 and 0 (diff 50).
                 grid[0, 0].Value = true;
                 Assert.False(header.Checked);
-                Assert.Equal(new[] { "1", "1000.00", "200.00" }, Labels(form));
+                Assert.Equal(new[] { "1", "1000,00", "200,00" }, Labels(form));
 
                 header.Checked = true;
                 TestSupport.Call(form, "HeaderCheckBox_MouseClick", header, null);
-                Assert.Equal(new[] { "3", "1300.00", "250.00" }, Labels(form));
+                Assert.Equal(new[] { "3", "1300,00", "250,00" }, Labels(form));
 
                 grid[0, 1].Value = false;
                 Assert.False(header.Checked);
-                Assert.Equal(new[] { "2", "1000.00", "250.00" }, Labels(form));
+                Assert.Equal(new[] { "2", "1000,00", "250,00" }, Labels(form));
                 grid[0, 1].Value = true;
                 Assert.True(header.Checked);
 
                 grid.ClearSelection();
                 grid.Rows[1].Selected = true;
                 grid.Rows[2].Selected = true;
-                Assert.Equal(new[] { "2", "300.00", "50.00" }, Labels(form));
+                Assert.Equal(new[] { "2", "300,00", "50,00" }, Labels(form));
             }
         }
     }

@@ -192,11 +192,14 @@ namespace CalvaFen.Tests
             var folder = TestSupport.NewFolder("in");
             using (var form = TestSupport.NewAppForm())
             {
-                ProviderImportTests.Run(form, InputFileType.Amazon, ProviderImportTests.Write(folder, "amazon.xlsx", "xlsx:Sheet1\n" + ProviderImportTests.AmazonTitles + "\n05 Mar 2024;Order Payment;'1001;X;100;0;0;0;100"));
-                ProviderImportTests.Run(form, InputFileType.Adyen, ProviderImportTests.Write(folder, "adyen.csv", "Merchant Reference,Creation Date,Type,Gross Currency,Gross Credit (GC)\nWEB-20931,2024-03-05 10:00:00,Settled,SEK,300.00\n"));
+                // An Amazon file that cannot be read, then one that is imported; each is followed by an Adyen file.
+                foreach (var amount in new[] { "abc", "100" })
+                {
+                    ProviderImportTests.Run(form, InputFileType.Amazon, ProviderImportTests.Write(folder, "amazon.xlsx", "xlsx:Sheet1\n" + ProviderImportTests.AmazonTitles + "\n05 Mar 2024;Order Payment;'1001;X;" + amount + ";0;0;0;100"));
+                    ProviderImportTests.Run(form, InputFileType.Adyen, ProviderImportTests.Write(folder, "adyen.csv", "Merchant Reference,Creation Date,Type,Gross Currency,Gross Credit (GC)\nWEB-20931,2024-03-05 10:00:00,Settled,SEK,150.00\n"));
+                    Assert.Equal("Betalning skapad", Row("WEB-20931").StatusText);
+                }
             }
-
-            Assert.Equal("Betalning skapad", Row("WEB-20931").StatusText);
             Assert.Equal(0, CompanyFile.Balance(company, 1002));
         }
 

@@ -135,8 +135,7 @@ namespace CalvaFen.Controllers
                         payment.Reference = theref;
                         payment.InvoiceNo = doc.InvoiceNo;
                         payment.OrderNo = doc.OrderNo;
-                        if (payment.TypeOfReference != ReferenceType.Credit)
-                            payment.TypeOfReference = ReferenceType.Invoice;
+                        payment.TypeOfReference = ReferenceType.Invoice;
                         hit = payment;
                     }
                     else if (invoiceResolver.Applicable() && invoiceResolver.HitsExists(invoiceCaches, theref))

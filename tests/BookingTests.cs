@@ -167,6 +167,24 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
+        public void ACreditFoundByCustomerOrderNumberIsBookedOnItsCreditInvoice()
+        {
+            TestSupport.ResetData();
+            Globals.Instance.Settings.SearchCustomerOrderNo = Globals.Instance.Settings.AllowCredits = true;
+            var credit = CompanyFile.Invoice(1022, -40);
+            credit.Type_of_invoice = "K";
+            credit.Customer_order_number = "CO-7";
+            var company = CompanyFile.Create("Testbolaget AB", new[] { CompanyFile.Invoice(1021, 1000), credit });
+            var file = ProviderImportTests.Write(TestSupport.NewFolder("in"), "nets.csv", "Timestamp;Issuer;Operation;Amount;Currency;Batch Number;Transaction ID;Order Number\n2024-03-05 11:00:00;Visa;capture;-40,00;SEK;B1;T2;CO-7\n");
+            using (var form = TestSupport.NewAppForm())
+                Assert.Empty(ProviderImportTests.Run(form, InputFileType.NetAccept, file));
+
+            Assert.Equal("Betalning skapad", Row("CO-7").StatusText);
+            Assert.Equal(1022, Row("CO-7").InvoiceNr);
+            Assert.Equal(0, CompanyFile.Balance(company, 1022));
+        }
+
+        [Fact]
         public void APaymentWithoutReferenceIsNotFoundAndTheFilesOtherPaymentsAreBooked()
         {
             TestSupport.ResetData();

@@ -42,7 +42,7 @@ namespace CalvaFen.Controllers
                 }   
 
                 var targetFile = Path.Combine(dir, Path.GetFileNameWithoutExtension(aFile));
-                targetFile += DateTime.Now.ToString(" yyMMdd_hhmmss");
+                targetFile += DateTime.Now.ToString(" yyMMdd_HHmmss");
                 targetFile += Path.GetExtension(aFile);
                 LogController.Log.Info("Arkiverar den inlästa filen. " + aFile + "," + targetFile);
                 // Move, not copy: after this the file is gone from its original folder, so it is
@@ -418,8 +418,7 @@ namespace CalvaFen.Controllers
                             res.OrderNr   = f.OrderNo;
                             res.Reference = f.Reference;
                         });
-                        // Unmatched payments are marked here. When nothing matches at all, the
-                        // rows keep their earlier status.
+                        // Unmatched payments are marked here, and every payment when nothing matches.
                         payments.Except(matched).ToList().ForEach(q => dict[q].Item2.Status = ImportStatus.NOT_FOUND);
 
                         LogController.Instance.NewMessage("Skapar inbetalningar i Visma Administration");
@@ -430,6 +429,7 @@ namespace CalvaFen.Controllers
                     }
                     else
                     {
+                        payments.ToList().ForEach(q => dict[q].Item2.Status = ImportStatus.NOT_FOUND);
                         LogController.Instance.NewMessage("Inga inbetalningar att skapa i Visma Administration.");
                     }
                 }

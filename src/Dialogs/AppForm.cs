@@ -467,6 +467,7 @@ namespace CalvaFen.Dialogs
                // this date instead of its own.
                if (DialogResult.OK != datedialog.ShowDialog())
                {
+                  datedialog.Dispose();
                   payments = null;
                   return null;
                }
@@ -478,6 +479,7 @@ namespace CalvaFen.Dialogs
                {
                   x.PaymentDate = datedialog.SelectedDate;
                });
+               datedialog.Dispose();
                break;
 
             case InputFileType.DIBS:

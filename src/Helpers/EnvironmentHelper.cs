@@ -67,7 +67,7 @@ namespace CalvaFen.Helpers
         {
             string logDir = GetApplicationFolder(Defs.ApplicationFolders.Logs);
             string pathFile = Path.Combine(logDir, @"log.txt");
-            return logDir;
+            return pathFile;
         }
 
         public static string GetApplicationPath()

@@ -294,7 +294,8 @@ namespace CalvaFen.Models
                     {
                         // Return rows never merge, so each return becomes its own Credit payment.
                         // Rows of any other type are added to the first payment with the same
-                        // reference, even if that payment is a return.
+                        // reference that is not a return.
+                        currentPayment = Payments.FirstOrDefault(x => x.OriginalReference == colOrder && x.TypeOfReference != ReferenceType.Credit);
                         if (colType != "RETURN" && colType != "RETUR/RABATT" && currentPayment != null)  // Two lines with same ordernumber
                         {
                             currentPayment.Amount += Math.Abs(decAmount);

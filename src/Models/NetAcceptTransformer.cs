@@ -367,7 +367,7 @@ namespace CalvaFen.Models
                         {
                             foreach (XElement cell in row.Elements(w + "Cell"))
                             {
-                                var title = cell.Element(w + "Data").Value.ToLower();
+                                var title = (cell.Element(w + "Data")?.Value ?? string.Empty).ToLower();
                                 titles.Add(title);
                             }
 
@@ -380,7 +380,7 @@ namespace CalvaFen.Models
                         // cells would shift its values against the titles.
                         foreach (XElement cell in row.Elements(w + "Cell"))
                         {
-                            var value = cell.Element(w + "Data").Value;
+                            var value = cell.Element(w + "Data")?.Value ?? string.Empty;
                             values.Add(value);
                         }
 

@@ -37,12 +37,13 @@ namespace CalvaFen.Models {
           int emptyRowCount = 0;
           int rowNo = DataStartRow;
 
-          // Reading stops after two consecutive empty reads of column 1.
+          // Reading stops after two consecutive rows with an empty column 1.
           while(emptyRowCount < 2) {
             object val = worksheet.Cells[rowNo, 1].Value;
 
             if(val == null) {
               emptyRowCount += 1;
+              rowNo++;
               continue;
             } else {
               emptyRowCount = 0;

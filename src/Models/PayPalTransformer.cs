@@ -144,9 +144,12 @@ namespace CalvaFen.Models {
 
           value = ValueFromCol(useEnTitles ? V2_GROSS_EN : V2_GROSS, titles, parts).Replace(TRUEMINUS, '-');
           double? payPalAmount;
-          // A comma means the Swedish format, so dots are treated as thousands separators and
-          // removed: "1.234,50" gives 1234.50.
-          if(value.Contains(',')) {
+          // English titles mean the English format: "1,234.50" gives 1234.50. Otherwise a comma
+          // means the Swedish format, so dots are treated as thousands separators and removed:
+          // "1.234,50" gives 1234.50.
+          if(useEnTitles) {
+            payPalAmount = Double.TryParse(value, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out double enAmount) ? enAmount : (double?)null;
+          } else if(value.Contains(',')) {
             payPalAmount = Double.Parse(value.Replace(".", ""), System.Globalization.CultureInfo.GetCultureInfo("sv-SE"));
           } else {
             payPalAmount = DoubleHelper.ToDouble(value);

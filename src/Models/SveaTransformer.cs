@@ -58,13 +58,16 @@ namespace CalvaFen.Models
             // ReadAllLines on a missing file throws here, before the header check.
             string[] lines = System.IO.File.ReadAllLines(filename, Encoding.UTF8);
             string[] colNames = null;
+            string comma = ";";
             // The loop body runs at most once: it reads only the first line as the header, then
             // breaks.
             foreach (string aLine in lines)
             {
-                // Tabs are dropped and commas become semicolons, so both delimiters split alike;
-                // the same rewrite is applied to every data row.
-                colNames = lines[lineIndex].Replace("\t", "").Replace(",", ";").Split(new[] { ";" }, StringSplitOptions.None);
+                // Tabs are dropped and, in a file without semicolons, commas become semicolons, so
+                // both delimiters split alike; a semicolon file keeps the commas in its fields. The
+                // same rewrite is applied to every data row.
+                comma = lines[lineIndex].Contains(";") ? "," : ";";
+                colNames = lines[lineIndex].Replace("\t", "").Replace(",", comma).Split(new[] { ";" }, StringSplitOptions.None);
                 for (int i = 0; i < colNames.Length; i++)
                 {
                     // Headers are trimmed and upper-cased so lookups against the upper-case
@@ -96,7 +99,7 @@ namespace CalvaFen.Models
                         continue;
                     }
 
-                    var rowValues = aLine.Replace("\t", "").Replace(",", ";").Split(new[] { ";" }, StringSplitOptions.None);
+                    var rowValues = aLine.Replace("\t", "").Replace(",", comma).Split(new[] { ";" }, StringSplitOptions.None);
 
                     var transactionDate = ValueFromCol(colName: TransactionDate, colNames: colNames, values: rowValues);
                     DateTime pmtDate = DateFromDateString(transactionDate);

@@ -176,7 +176,7 @@ namespace CalvaFen.Models
 			// name such as "EUR" or "NOK" is accepted; any other folder name yields null.
 			var currencies = CultureInfo.GetCultures(CultureTypes.SpecificCultures).Select(x =>
 			{
-				RegionInfo region = new RegionInfo(x.LCID);
+				RegionInfo region = new RegionInfo(x.Name);
 				return region.ISOCurrencySymbol;
 			}).Distinct().OrderBy(x => x).ToList();
 

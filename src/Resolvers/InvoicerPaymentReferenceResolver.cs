@@ -90,6 +90,7 @@ namespace CalvaFen.Resolvers
                         }
                     }
                 }
+                return resultpayment;
             }
             else
             {

@@ -155,9 +155,8 @@ namespace BELNOLIO.WebUpdating
                 string temppath = workDir;
                 string filename = Path.GetFileName(UNPACKER_URL);
                 temppath = Path.Combine(temppath, filename);
-                WebClient client = new WebClient();
-
-                client.DownloadFile(new Uri(UNPACKER_URL), temppath);
+                using (WebClient client = new WebClient())
+                    client.DownloadFile(new Uri(UNPACKER_URL), temppath);
 
                 return temppath;
             }
@@ -748,7 +747,7 @@ namespace BELNOLIO.WebUpdating
             {
                 string root = backupsRoot;
 
-                string backupfolder = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+                string backupfolder = DateTime.Now.ToString("yyyyMMdd_HHmmss");
 
 
                 string backupPath = Path.Combine(root, backupfolder);

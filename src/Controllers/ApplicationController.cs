@@ -406,6 +406,8 @@ namespace CalvaFen.Controllers
                 {
                     LogController.Instance.NewMessage("Kontrollerar referenser på betalningarna");
                     var matched = AdminController.Instance.ResolveReferences(adk, payments);
+                    // Unmatched payments are marked here, every payment when nothing matches.
+                    payments.Except(matched).ToList().ForEach(q => dict[q].Item2.Status = ImportStatus.NOT_FOUND);
                     if (matched.Any())
                     {
                         // Every matched payment must be a key in dict. Item2 is the result row,
@@ -418,9 +420,6 @@ namespace CalvaFen.Controllers
                             res.OrderNr   = f.OrderNo;
                             res.Reference = f.Reference;
                         });
-                        // Unmatched payments are marked here, and every payment when nothing matches.
-                        payments.Except(matched).ToList().ForEach(q => dict[q].Item2.Status = ImportStatus.NOT_FOUND);
-
                         LogController.Instance.NewMessage("Skapar inbetalningar i Visma Administration");
                         // Only matched payments are created. Overpayments found during creation
                         // are handed back to the caller.
@@ -429,7 +428,6 @@ namespace CalvaFen.Controllers
                     }
                     else
                     {
-                        payments.ToList().ForEach(q => dict[q].Item2.Status = ImportStatus.NOT_FOUND);
                         LogController.Instance.NewMessage("Inga inbetalningar att skapa i Visma Administration.");
                     }
                 }

@@ -27,10 +27,10 @@ namespace CalvaFen.Tests
         {
             var update = Prepare();
             var args = Path.Combine(update, "args.txt");
-            // The update's program records the arguments it is started with.
+            // The update's program records the arguments it is started with (whole: written aside, then moved).
             var program = Path.Combine(update, "CalvaFen.exe");
             var built = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters { GenerateExecutable = true, OutputAssembly = program },
-                "class P { static void Main(string[] a) { System.IO.File.WriteAllLines(@\"" + args + "\", a); } }");
+                "class P { static void Main(string[] a) { System.IO.File.WriteAllLines(@\"" + args + ".part\", a); System.IO.File.Move(@\"" + args + ".part\", @\"" + args + "\"); } }");
             Assert.Empty(built.Errors);
             File.WriteAllText(Path.Combine(update, "keep.config"), "new");
             using (var zip = ZipFile.Open(Path.Combine(update, "setup.zip"), ZipArchiveMode.Create))

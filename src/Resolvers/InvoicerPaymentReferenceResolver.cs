@@ -134,8 +134,6 @@ namespace CalvaFen.Resolvers
                     return resultpayment;
                 }
             }
-
-            return null;
         }
 
         /// <summary>

@@ -140,7 +140,7 @@ namespace CalvaFen.Models
                 header = aLines[lineNo].Replace("\t", "").Split(new string[] { ";" }, StringSplitOptions.None);
 
                 // Min 4 olika för att identifiera raden
-                if (header.Where(t => (t.ToLower() == "type" || t == "Typ" || t.ToLower() == "sale_date" || t == "Försäljningsdatum" || t.ToLower() == "payout_date" || t.ToLower() == "merchant_reference1" || t == "Ordernummer" || t.ToLower() == "amount" || t == "Belopp" || t == "Butikens moms" || t.ToLower() == "tax_amount")).Count() >= (2 * 2))
+                if (header.Where(t => (t.ToLower() == "type" || t == "Typ" || t.ToLower() == "sale_date" || t == "Försäljningsdatum" || t.ToLower() == "payout_date" || t.ToLower() == "merchant_reference1" || t == "Ordernummer" || t.ToLower() == "amount" || t == "Belopp" || t == "Butikens moms" || t.ToLower() == "tax_amount")).Count() >= 4)
                 {
                     for (int j = 0; j < header.Length; j++)
                     {

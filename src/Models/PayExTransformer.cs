@@ -1,5 +1,6 @@
 using BELNOLIO;
 using BELNOLIO.Logging;
+using CalvaFen.Enums;
 using OfficeOpenXml;
 using System;
 using System.Collections.Generic;
@@ -39,7 +40,7 @@ namespace CalvaFen.Models {
 
           // Reading stops after two consecutive rows with an empty column 1.
           while(emptyRowCount < 2) {
-            object val = worksheet.Cells[rowNo, 1].Value;
+            object val = worksheet.Cells[rowNo, (int)PayExDataColumn.PayExBatchNo].Value;
 
             if(val == null) {
               emptyRowCount += 1;
@@ -52,10 +53,10 @@ namespace CalvaFen.Models {
             try {
               Payment payment = new Payment();
               payment.Origin = "PayEx";
-              payment.PaymentDate = Convert.ToDateTime(worksheet.Cells[rowNo, 4].Value);
-              payment.OriginalReference = Convert.ToString(worksheet.Cells[rowNo, 3].Value);
-              payment.Amount = Convert.ToDecimal(worksheet.Cells[rowNo, 8].Value);
-              payment.Currency = Convert.ToString(worksheet.Cells[rowNo, 9].Value);
+              payment.PaymentDate = Convert.ToDateTime(worksheet.Cells[rowNo, (int)PayExDataColumn.DateCreated].Value);
+              payment.OriginalReference = Convert.ToString(worksheet.Cells[rowNo, (int)PayExDataColumn.OrderId].Value);
+              payment.Amount = Convert.ToDecimal(worksheet.Cells[rowNo, (int)PayExDataColumn.Amount].Value);
+              payment.Currency = Convert.ToString(worksheet.Cells[rowNo, (int)PayExDataColumn.Currency].Value);
 
               // Amounts of 1.00 or less in absolute value are treated as card checks and dropped
               // unless the setting includes them. After that, only positive amounts are kept.

@@ -349,7 +349,7 @@ namespace CalvaFen.Models
                             // The opening record's date applies to every payment that follows
                             // until the next opening record; before one is seen, today's date is
                             // used.
-                            bDate = DateTime.ParseExact(line.GetTextPart(TI_PT_INFORMATION, 32), StringExtension.BGC_LONG_DATEFORMAT, System.Globalization.CultureInfo.InvariantCulture);
+                            bDate = DateTime.ParseExact(line.GetTextPart(25, 32), StringExtension.BGC_LONG_DATEFORMAT, System.Globalization.CultureInfo.InvariantCulture);
                             break;
 
                         case TI_PT_BETALNING:

@@ -280,7 +280,7 @@ namespace CalvaFen
 
         private void SaveSettings()
         {
-            string file = GetCommonDataFile("CalvaFen.config");
+            string file = GetCommonDataFile(Defs.SettingsFilename);
             string folder = Path.GetDirectoryName(file);
 
             if (!Directory.Exists(folder))
@@ -302,7 +302,7 @@ namespace CalvaFen
 
         private void LoadSettings()
         {
-            var pref_file = this.GetCommonDataFile("CalvaFen.config");
+            var pref_file = this.GetCommonDataFile(Defs.SettingsFilename);
             settings = null;
 
             try

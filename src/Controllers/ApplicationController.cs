@@ -32,7 +32,7 @@ namespace CalvaFen.Controllers
             try
             {
                 var dir = Path.GetDirectoryName(aFile);
-                dir = Path.Combine(dir, "Imported");
+                dir = Path.Combine(dir, Defs.ImportedFilesSubFolderName);
                 
                 // The archive folder is created on first use, so the source folder only needs to
                 // exist.

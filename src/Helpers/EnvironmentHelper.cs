@@ -51,7 +51,7 @@ namespace CalvaFen.Helpers
             if (folder == Defs.ApplicationFolders.Logs)
             {
                 // Logs sit under the data directory, so they follow the DataPath override.
-                path = Path.Combine(GetCommonDataDir(), @"Logs");
+                path = Path.Combine(GetCommonDataDir(), Defs.AppFolderLogs);
             }
             else
             {
@@ -66,7 +66,7 @@ namespace CalvaFen.Helpers
         public static string GetDefaultLogFilename()
         {
             string logDir = GetApplicationFolder(Defs.ApplicationFolders.Logs);
-            string pathFile = Path.Combine(logDir, @"log.txt");
+            string pathFile = Path.Combine(logDir, Defs.DefaultFilenameLog);
             return pathFile;
         }
 

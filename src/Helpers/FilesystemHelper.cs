@@ -40,7 +40,7 @@ namespace CalvaFen.Helpers
         {
 
             string logpath = GetApplicationFolder(Defs.ApplicationFolders.Logs);
-            string filename = "log.txt";
+            string filename = Defs.DefaultFilenameLog;
 
             return System.IO.Path.Combine(logpath, filename);
         }

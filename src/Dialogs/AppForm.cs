@@ -297,7 +297,7 @@ namespace CalvaFen.Dialogs
                differential = prefs.DivideAmountWith;
                // If any payment in an SEB file came from xml, the whole file skips the division,
                // not just the xml rows.
-               if (prefs.PaymentType == (int)PaymentTypes.SEB && payments.Where(x => x.FileExtensionType == Defs.FileExtensionType.xml).Any())
+               if (prefs.PaymentType == PaymentTypes.SEB && payments.Where(x => x.FileExtensionType == Defs.FileExtensionType.xml).Any())
                {
                   //SEB is a 1/100 currency already. No need to adjust for it here, as that is what we want for xml version
                }
@@ -385,10 +385,10 @@ namespace CalvaFen.Dialogs
             }
 
             //Succesful handling of payments as per above, then update invoices!
-            LogController.Instance.NewMessage($"Inbetalningar skapade. Sammanställer resultat!");
+            LogController.Instance.NewMessage("Inbetalningar skapade. Sammanställer resultat!");
             ApplicationController.UpdateInvoices();
 
-            LogController.Instance.NewMessage($"Klar!");
+            LogController.Instance.NewMessage("Klar!");
             LogController.Instance.ProgressEventStop();
             System.Media.SystemSounds.Asterisk.Play();
 
@@ -721,7 +721,7 @@ namespace CalvaFen.Dialogs
 
                   differential = prefs.DivideAmountWith;
                }
-               if (prefs.PaymentType == (int)PaymentTypes.SEB && payments.Where(x => x.FileExtensionType == Defs.FileExtensionType.xml).Any())
+               if (prefs.PaymentType == PaymentTypes.SEB && payments.Where(x => x.FileExtensionType == Defs.FileExtensionType.xml).Any())
                {
                   //SEB is a 1/100 currency already. No need to adjust for it here, as that is what we want for xml version
                }
@@ -779,10 +779,10 @@ namespace CalvaFen.Dialogs
                ApplicationController.Result.Filename = ApplicationController.ArchiveFile(this.OpenFileDialog.FileName);
 
                //Succesful handling of payments as per above, then update invoices!
-               LogController.Instance.NewMessage($"Inbetalningar skapade. Sammanställer resultat!");
+               LogController.Instance.NewMessage("Inbetalningar skapade. Sammanställer resultat!");
                ApplicationController.UpdateInvoices();
 
-               LogController.Instance.NewMessage($"Klar!");
+               LogController.Instance.NewMessage("Klar!");
                LogController.Instance.ProgressEventStop();
                System.Media.SystemSounds.Asterisk.Play();
 

@@ -69,8 +69,8 @@ namespace CalvaFen.Models
                 {
                     AmazonPayment currentPayment = new AmazonPayment();
 
-                    currentPayment.OrderID = ExcelController.CellAsString(wsheet, $"{AmazonExcelPaymentColumns.OrderID}", row) ?? string.Empty;
-                    currentPayment.TransactionType = ExcelController.CellAsString(wsheet, $"{AmazonExcelPaymentColumns.TransactionType}", row) ?? string.Empty;
+                    currentPayment.OrderID = ExcelController.CellAsString(wsheet, AmazonExcelPaymentColumns.OrderID, row) ?? string.Empty;
+                    currentPayment.TransactionType = ExcelController.CellAsString(wsheet, AmazonExcelPaymentColumns.TransactionType, row) ?? string.Empty;
 
                     // Only refunds and order payments are kept. Other rows are logged and skipped,
                     // and row must be advanced here because continue bypasses the increment at the
@@ -82,16 +82,16 @@ namespace CalvaFen.Models
                         continue;
                     }
                     
-                    var datestring = ExcelController.CellAsString(wsheet, $"{AmazonExcelPaymentColumns.Date}", row);
+                    var datestring = ExcelController.CellAsString(wsheet, AmazonExcelPaymentColumns.Date, row);
 
                     // The "dd MMM yyyy" format is tried first with invariant culture, so month
                     // abbreviations must be English. If both formats fail, Date stays
                     // DateTime.MinValue and the row is still kept.
-                    if (DateTime.TryParseExact(datestring, $"dd MMM yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.NoCurrentDateDefault, out DateTime paymentDate))
+                    if (DateTime.TryParseExact(datestring, "dd MMM yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.NoCurrentDateDefault, out DateTime paymentDate))
                     {
                         currentPayment.Date = paymentDate;
                     }
-                    else if (DateTime.TryParseExact(datestring, $"yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.NoCurrentDateDefault, out DateTime secondPaymentDate))
+                    else if (DateTime.TryParseExact(datestring, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.NoCurrentDateDefault, out DateTime secondPaymentDate))
                     {
                         currentPayment.Date = secondPaymentDate;
                     }
@@ -99,11 +99,11 @@ namespace CalvaFen.Models
                     // Thousands separators (",") are removed before parsing, so "1,234.50" becomes
                     // 1234.50. An empty or unparsable cell makes .Value throw, which aborts the
                     // whole file through the catch below.
-                    currentPayment.TotalProductCharges = ExcelController.CellAsString(wsheet, $"{AmazonExcelPaymentColumns.TotalProductCharges}", row).CurrencySymbolsOnly().Replace(",", string.Empty).ToDecimal().Value;
-                    currentPayment.TotalPromotionalRebates = ExcelController.CellAsString(wsheet, $"{AmazonExcelPaymentColumns.TotalPromotionalRebates}", row).CurrencySymbolsOnly().Replace(",", string.Empty).ToDecimal().Value;
-                    currentPayment.AmazonFees = ExcelController.CellAsString(wsheet, $"{AmazonExcelPaymentColumns.AmazonFees}", row).CurrencySymbolsOnly().Replace(",", string.Empty).ToDecimal().Value;
-                    currentPayment.Other = ExcelController.CellAsString(wsheet, $"{AmazonExcelPaymentColumns.Other}", row).CurrencySymbolsOnly().Replace(",", string.Empty).ToDecimal().Value;
-                    currentPayment.Total = ExcelController.CellAsString(wsheet, $"{AmazonExcelPaymentColumns.Total}", row).CurrencySymbolsOnly().Replace(",", string.Empty).ToDecimal().Value;
+                    currentPayment.TotalProductCharges = ExcelController.CellAsString(wsheet, AmazonExcelPaymentColumns.TotalProductCharges, row).CurrencySymbolsOnly().Replace(",", string.Empty).ToDecimal().Value;
+                    currentPayment.TotalPromotionalRebates = ExcelController.CellAsString(wsheet, AmazonExcelPaymentColumns.TotalPromotionalRebates, row).CurrencySymbolsOnly().Replace(",", string.Empty).ToDecimal().Value;
+                    currentPayment.AmazonFees = ExcelController.CellAsString(wsheet, AmazonExcelPaymentColumns.AmazonFees, row).CurrencySymbolsOnly().Replace(",", string.Empty).ToDecimal().Value;
+                    currentPayment.Other = ExcelController.CellAsString(wsheet, AmazonExcelPaymentColumns.Other, row).CurrencySymbolsOnly().Replace(",", string.Empty).ToDecimal().Value;
+                    currentPayment.Total = ExcelController.CellAsString(wsheet, AmazonExcelPaymentColumns.Total, row).CurrencySymbolsOnly().Replace(",", string.Empty).ToDecimal().Value;
 
                     paymentList.Add(currentPayment);
                 }

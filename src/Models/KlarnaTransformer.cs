@@ -107,7 +107,7 @@ namespace CalvaFen.Models
                         OrderNo = orderNumber,
                         OriginalReference = cols[2],
                         Origin = "Klarna",
-                        TypeOfReference = (value > (decimal)0 ? ReferenceType.Debet : ReferenceType.Credit),
+                        TypeOfReference = (value > 0 ? ReferenceType.Debet : ReferenceType.Credit),
                         Amount = Math.Abs(value)
                     };
 
@@ -211,7 +211,7 @@ namespace CalvaFen.Models
                     }
 
                     Decimal decAmount = Decimal.Parse(colAmount, NumberStyles.Any, ci);
-                    Decimal decTax = (Decimal)0;
+                    Decimal decTax = 0;
 
                     // Tax is read only when a row has more than five columns. A tax value that
                     // fails to parse is dropped silently and leaves the tax at zero.

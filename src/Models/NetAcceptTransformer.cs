@@ -390,7 +390,7 @@ namespace CalvaFen.Models
 
                         var payment = new Payment();
 
-                        payment.Origin = ("NetAccept");
+                        payment.Origin = "NetAccept";
 
                         string ts = ValueFromCol(TIMESTAMP, titles, values);
                         payment.PaymentDate = DateTime.Parse(ts);

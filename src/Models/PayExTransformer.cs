@@ -89,10 +89,9 @@ namespace CalvaFen.Models {
 
       string[] allLines = File.ReadAllLines(aFile, SysEnc.GetEncoding("iso-8859-1"));
       int lineRow = 0;
-      foreach(var Line in allLines) {
+      foreach(var line in allLines) {
         lineRow++;
         try {
-          string line = Line;
           if(string.IsNullOrWhiteSpace(line)) { continue; }
 
           string[] lineParts = line.Split(new string[] { ";" }, StringSplitOptions.None);

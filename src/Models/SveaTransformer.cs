@@ -79,7 +79,7 @@ namespace CalvaFen.Models
 
             // lineIndex is still zero here, so this is true only when the file has no lines at
             // all.
-            if (lineIndex == lines.Count<string>())
+            if (lineIndex == lines.Count())
             {
                 BELNOLIO.Logging.LogController.Instance.ItemError("Går inte att tolka betalfilen.");
                 return payments;

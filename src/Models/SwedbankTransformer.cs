@@ -53,8 +53,7 @@ namespace CalvaFen.Models
                     // The reference sits at column 28 (zero based), six characters long; the date
                     // at column 22 as yyMMdd.
                     var ocrNumber = aLine.Substring(28, 6).TrimEnd();
-                    var tempString = aLine.Substring(22, 6);
-                    var paymentDate = DateTime.ParseExact(tempString, "yyMMdd", CultureInfo.InvariantCulture);
+                    var paymentDate = DateTime.ParseExact(aLine.Substring(22, 6), "yyMMdd", CultureInfo.InvariantCulture);
                     // The amount is twelve digits in öre, e.g. "000000012550" gives 125.50.
                     var paidAmount = Convert.ToDecimal(aLine.Substring(53, 12))/100;
                     var payment = new Payment

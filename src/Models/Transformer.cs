@@ -118,7 +118,7 @@ namespace CalvaFen.Models
                 .Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator), out value))
             {
                 // Rounds to three decimals, e.g. 1.23456 gives 1.235.
-                amount = (decimal)Math.Round((decimal)(value * 1000)) / 1000;
+                amount = Math.Round(value * 1000) / 1000;
             }
             return amount;
         }

@@ -15,7 +15,7 @@ namespace BELNOLIO.WebUpdating
         public string NiceBytesDownloaded { get {
 
 
-            double k = (double)Convert.ToDouble(BytesDownloaded) / 1024;
+            double k = Convert.ToDouble(BytesDownloaded) / 1024;
 
             if (k < 1000)
                 return string.Format("{0:F2} kB", k);

@@ -152,9 +152,8 @@ namespace BELNOLIO.WebUpdating
         {
             try
             {
-                string temppath = workDir;
                 string filename = Path.GetFileName(UNPACKER_URL);
-                temppath = Path.Combine(temppath, filename);
+                string temppath = Path.Combine(workDir, filename);
                 using (WebClient client = new WebClient())
                     client.DownloadFile(new Uri(UNPACKER_URL), temppath);
 
@@ -745,12 +744,10 @@ namespace BELNOLIO.WebUpdating
         {
             try
             {
-                string root = backupsRoot;
-
                 string backupfolder = DateTime.Now.ToString("yyyyMMdd_HHmmss");
 
 
-                string backupPath = Path.Combine(root, backupfolder);
+                string backupPath = Path.Combine(backupsRoot, backupfolder);
 
 
                 Directory.CreateDirectory(backupPath);

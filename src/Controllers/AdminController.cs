@@ -173,7 +173,7 @@ namespace CalvaFen.Controllers
             var overpayments = new List<Overpayment>();
             foreach (var payment in matched)
             {
-                var res = ApplicationController.dict[payment].Item2;
+                var res = ApplicationController.PaymentResults[payment].Item2;
                 try
                 {
                     // An order without an invoice stays "Referens hittad".

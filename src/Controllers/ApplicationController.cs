@@ -407,14 +407,14 @@ namespace CalvaFen.Controllers
                     LogController.Instance.NewMessage("Kontrollerar referenser på betalningarna");
                     var matched = AdminController.Instance.ResolveReferences(adk, payments);
                     // Unmatched payments are marked here, every payment when nothing matches.
-                    payments.Except(matched).ToList().ForEach(q => dict[q].Item2.Status = ImportStatus.NOT_FOUND);
+                    payments.Except(matched).ToList().ForEach(q => PaymentResults[q].Item2.Status = ImportStatus.NOT_FOUND);
                     if (matched.Any())
                     {
-                        // Every matched payment must be a key in dict. Item2 is the result row,
+                        // Every matched payment must be a key in PaymentResults. Item2 is the result row,
                         // which is updated in place so the list shows the match.
                         matched.ToList().ForEach(f =>
                         {
-                            var res = dict[f].Item2;
+                            var res = PaymentResults[f].Item2;
                             res.Status    = ImportStatus.FOUND;
                             res.InvoiceNr = f.InvoiceNo;
                             res.OrderNr   = f.OrderNo;
@@ -523,6 +523,6 @@ namespace CalvaFen.Controllers
             }
         }
 
-        public static Dictionary<Payment, Tuple<Payment, ImportResult>> dict;
+        public static Dictionary<Payment, Tuple<Payment, ImportResult>> PaymentResults;
     }
 }

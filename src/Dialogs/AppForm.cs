@@ -321,7 +321,7 @@ namespace CalvaFen.Dialogs
             // Built after the scaling step, so FileAmount holds the divided amount. Every row
             // starts as PENDING with Amount 0, and the dictionary is keyed by the Payment object
             // itself.
-            ApplicationController.dict = payments.Select(q =>
+            ApplicationController.PaymentResults = payments.Select(q =>
                new Tuple<Payment, ImportResult>(q, new ImportResult()
                {
                   Reference = q.Reference,
@@ -348,7 +348,7 @@ namespace CalvaFen.Dialogs
                      q => q));
 
             ApplicationController.Result.Items.AddRange(
-               ApplicationController.dict.Values.Select(q => q.Item2).ToArray());
+               ApplicationController.PaymentResults.Values.Select(q => q.Item2).ToArray());
             // For SFTP imports the dialog file name was cleared beforehand, so this is empty
             // rather than a stale path from an earlier import.
             ApplicationController.Result.Filename = OpenFileDialog.FileName;
@@ -738,7 +738,7 @@ namespace CalvaFen.Dialogs
                   }
                }
 
-               ApplicationController.dict = payments.Select(q =>
+               ApplicationController.PaymentResults = payments.Select(q =>
                   new Tuple<Payment, ImportResult>(q, new ImportResult()
                   {
                      Reference = q.Reference,
@@ -762,7 +762,7 @@ namespace CalvaFen.Dialogs
                         .Sum(q => q));
 
                ApplicationController.Result.Items.AddRange(
-                  ApplicationController.dict.Values.Select(q => q.Item2).ToArray());
+                  ApplicationController.PaymentResults.Values.Select(q => q.Item2).ToArray());
                ApplicationController.Result.Filename = this.OpenFileDialog.FileName;
 
                this.tcontrol.SelectedIndex = this.tcontrol.TabPages.IndexOf(this.tabResults);

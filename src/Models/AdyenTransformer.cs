@@ -113,11 +113,11 @@ namespace CalvaFen.Models
                         var commission = DecimalFromCol("Commission (NC)", headerCols, lineValues) ?? decimal.Zero;
                         var markUp = DecimalFromCol("Markup (NC)", headerCols, lineValues) ?? decimal.Zero;
                         var schemeFee = DecimalFromCol("Scheme Fees (NC)", headerCols, lineValues) ?? decimal.Zero;
-                        var intterchange = DecimalFromCol("Interchange (NC)", headerCols, lineValues) ?? decimal.Zero;
+                        var interchange = DecimalFromCol("Interchange (NC)", headerCols, lineValues) ?? decimal.Zero;
                         // If the four fee parts sum to non-zero, their absolute sum replaces the
                         // processing fee. For example, commission -1.20 and markup -0.30 give
                         // 1.50. Parts with opposite signs cancel before Abs.
-                        var feeTmp = commission + markUp + schemeFee + intterchange;
+                        var feeTmp = commission + markUp + schemeFee + interchange;
                         if (feeTmp != decimal.Zero)
                         {
                             feeValue = Math.Abs(feeTmp);

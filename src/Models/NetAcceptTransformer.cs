@@ -60,7 +60,7 @@ namespace CalvaFen.Models
                     return CreatePayments(netsRecordsList);
                 }
 
-                var (netsRecordsxls, excXLS) = TryGetModelsFromXsls(aFile);
+                var (netsRecordsxls, excXLS) = TryGetModelsFromExcel(aFile);
                 netsRecordsList = netsRecordsxls.ToList();
                 if (netsRecordsList.Any())
                 {
@@ -135,7 +135,7 @@ namespace CalvaFen.Models
         /// Reads the "Transactions" sheet starting at A1 and maps columns 0–7 by position. A cell
         /// of an unexpected type makes the cast throw, and that ends the whole attempt.
         /// </summary>
-        private static (IEnumerable<NetsCsvModel> Records, Exception Exc) TryGetModelsFromXsls(string file)
+        private static (IEnumerable<NetsCsvModel> Records, Exception Exc) TryGetModelsFromExcel(string file)
         {
             IList<NetsCsvModel> netsRecords = new List<NetsCsvModel>();
             try
@@ -208,7 +208,7 @@ namespace CalvaFen.Models
         /// </summary>
         private Payment[] CreatePaymentsFromLinesCommaSpecificNetsVersion(string[] lines)
         {
-            CultureInfo usCulture = new CultureInfo("sv-SE");
+            CultureInfo swedishCulture = new CultureInfo("sv-SE");
 
             List<Payment> retVal = new List<Payment>();
             int linerow = 0;
@@ -271,7 +271,7 @@ namespace CalvaFen.Models
                     if (amountString.NumbersOnly() == string.Empty) { continue; }
 
                     // The amount is parsed with the Swedish culture, so "1 234,50" gives 1234.50.
-                    decimal amount = decimal.Parse(amountString, NumberStyles.Any, usCulture);
+                    decimal amount = decimal.Parse(amountString, NumberStyles.Any, swedishCulture);
 
 
                     string currency = ValueFromCol("CURRENCY", titles, parts);

@@ -283,8 +283,8 @@ namespace CalvaFen.Models {
           payment.Amount = Math.Abs(amount);
 
           // A "DR" (debit) row is treated as a Credit, and every other row as a Reference.
-          bool isReference = GetValueFromLocalizedColumn(cardOrCreditForTransaction, titles, parts) == "DR";
-          payment.TypeOfReference = isReference ? ReferenceType.Credit : ReferenceType.Reference;
+          bool isDebit = GetValueFromLocalizedColumn(cardOrCreditForTransaction, titles, parts) == "DR";
+          payment.TypeOfReference = isDebit ? ReferenceType.Credit : ReferenceType.Reference;
 
           value = GetValueFromLocalizedColumn(feeAmount, titles, parts).Replace(TRUEMINUS, '-');
           double? payPalFee = DoubleHelper.ToDouble(value);

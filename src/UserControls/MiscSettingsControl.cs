@@ -20,7 +20,7 @@ namespace CalvaFen.UserControls
         private Label CustPaymCodeLabel;
         private TextBox CustPaymCodeTB;
         private TextBox CurrencyCodeTB;
-        private Label CunnecyCodeLabel;
+        private Label CurrencyCodeLabel;
         private CheckBox CreateInvoiceCB;
         private TextBox textBox2;
         private Label label3;
@@ -73,7 +73,7 @@ namespace CalvaFen.UserControls
         /// Adding a second binding for the same control property throws, so this must run only once
         /// per control instance.
         /// </summary>
-        private void VismaSettingsControl_Load(object sender, EventArgs e)
+        private void MiscSettingsControl_Load(object sender, EventArgs e)
         {
             StdAppSettings settings = Globals.Instance.Settings;
 
@@ -136,7 +136,7 @@ namespace CalvaFen.UserControls
             this.textBox1 = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.CurrencyCodeTB = new System.Windows.Forms.TextBox();
-            this.CunnecyCodeLabel = new System.Windows.Forms.Label();
+            this.CurrencyCodeLabel = new System.Windows.Forms.Label();
             this.CustPaymCodeTB = new System.Windows.Forms.TextBox();
             this.CustPaymCodeLabel = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
@@ -190,7 +190,7 @@ namespace CalvaFen.UserControls
             this.OtherGroupbox.Controls.Add(this.textBox1);
             this.OtherGroupbox.Controls.Add(this.label1);
             this.OtherGroupbox.Controls.Add(this.CurrencyCodeTB);
-            this.OtherGroupbox.Controls.Add(this.CunnecyCodeLabel);
+            this.OtherGroupbox.Controls.Add(this.CurrencyCodeLabel);
             this.OtherGroupbox.Controls.Add(this.CustPaymCodeTB);
             this.OtherGroupbox.Controls.Add(this.CustPaymCodeLabel);
             this.OtherGroupbox.Dock = System.Windows.Forms.DockStyle.Top;
@@ -260,13 +260,13 @@ namespace CalvaFen.UserControls
             this.CurrencyCodeTB.Name = "CurrencyCodeTB";
             this.CurrencyCodeTB.Size = new System.Drawing.Size(81, 20);
             this.CurrencyCodeTB.TabIndex = 3;
-            // CunnecyCodeLabel
-            this.CunnecyCodeLabel.AutoSize = true;
-            this.CunnecyCodeLabel.Location = new System.Drawing.Point(6, 72);
-            this.CunnecyCodeLabel.Name = "CunnecyCodeLabel";
-            this.CunnecyCodeLabel.Size = new System.Drawing.Size(212, 13);
-            this.CunnecyCodeLabel.TabIndex = 2;
-            this.CunnecyCodeLabel.Text = "Valutakod för inbetalningar (om nödvändigt)";
+            // CurrencyCodeLabel
+            this.CurrencyCodeLabel.AutoSize = true;
+            this.CurrencyCodeLabel.Location = new System.Drawing.Point(6, 72);
+            this.CurrencyCodeLabel.Name = "CurrencyCodeLabel";
+            this.CurrencyCodeLabel.Size = new System.Drawing.Size(212, 13);
+            this.CurrencyCodeLabel.TabIndex = 2;
+            this.CurrencyCodeLabel.Text = "Valutakod för inbetalningar (om nödvändigt)";
             // CustPaymCodeTB
             this.CustPaymCodeTB.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.bindingsource, "CustomerPaymentPaymentCode", true));
             this.CustPaymCodeTB.Location = new System.Drawing.Point(143, 34);
@@ -543,7 +543,7 @@ namespace CalvaFen.UserControls
             this.DoubleBuffered = true;
             this.Name = "MiscSettingsControl";
             this.Size = new System.Drawing.Size(617, 733);
-            this.Load += new System.EventHandler(this.VismaSettingsControl_Load);
+            this.Load += new System.EventHandler(this.MiscSettingsControl_Load);
             this.OtherGroupbox.ResumeLayout(false);
             this.OtherGroupbox.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.bindingsource)).EndInit();

@@ -644,12 +644,12 @@ namespace BELNOLIO.WebUpdating
                     foreach (var sourcefile in sourcefiles)
                     {
                         string original_filename = Path.Combine(pair.PhysicalFolder, sourcefile);
-                        string backup_sourcefile = Path.Combine(helper.WorkFolder, pair.Folder);
+                        string update_sourcefile = Path.Combine(helper.WorkFolder, pair.Folder);
                         if( pair.Folder.ToUpper() == @"{commonappdata}".ToUpper())
                         {
-                            backup_sourcefile = Path.Combine(backup_sourcefile, @"DraraLix\OnlineOrder");
+                            update_sourcefile = Path.Combine(update_sourcefile, @"DraraLix\OnlineOrder");
                         }
-                        backup_sourcefile = Path.Combine(backup_sourcefile, sourcefile);
+                        update_sourcefile = Path.Combine(update_sourcefile, sourcefile);
                         
                         
                         string sourcePathShort = Path.Combine(pair.Folder, sourcefile);
@@ -674,7 +674,7 @@ namespace BELNOLIO.WebUpdating
 
                         updatefile.Backupfilename = backup_filename;
                         updatefile.Originalfilename = original_filename;
-                        updatefile.Updatefilename = backup_sourcefile;
+                        updatefile.Updatefilename = update_sourcefile;
 
 
 
